@@ -51,6 +51,7 @@ public class GameUI : MonoBehaviour
     // Use this for initialization
     public void Start()
     {
+        GameState.UI = this;
         InGameUI.gameObject.SetActive(false);
         EndGameUI.gameObject.SetActive(false);
 

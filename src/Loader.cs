@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.SocialPlatforms;
@@ -39,6 +40,8 @@ public class Loader : MonoBehaviour
         GameState.AddCostume(new Costume("Ninja Purple", "ninjaPurple"));
         GameState.AddCostume(new Costume("Ninja Skinny", "ninjaSkinny"));
         GameState.AddCostume(new Costume("Ninja Fat", "ninjaFat"));
+        GameState.Zones.Add(new Zone("Garden", Enumerable.Range(1, 40).Select(i => "Garden" + i).ToArray(), "GardenSong"));
+        GameState.Zones.Add(new Zone("Dojo", Enumerable.Range(1, 40).Select(i => "Dojo" + i).ToArray(), "DojoSong"));
         // Defaults to the first costume. A saved ResourceName that matches none leaves this
         // default.
         GameState.CurrentCostume = GameState.GetCostumes()[0];
@@ -59,7 +62,7 @@ public class Loader : MonoBehaviour
         DojoProgress = EncryptedPlayerPrefs.GetInt("DojoProgress", -1);
 
         Debug.Log(GardenProgress + " : Garden Progress");
-        Debug.Log(DojoProgress + " : Garden Progress");
+        Debug.Log(DojoProgress + " : Dojo Progress");
 
 
         //Correct font sizes to allow for high dpi displays
