@@ -31,7 +31,8 @@ static class Scene
         gameUI.EndGameUI.gameObject.AddComponent<Animator>();
         gameUI.EndGameUILoss = Child(ui, "EndGameUILoss").transform;
         gameUI.PregameUI = Child(ui, "PregameUI").transform;
-        gameUI.TimeText = gameUI.ScrollText = gameUI.EnemyText = gameUI.StarText = gameUI.BestTimeText = gameUI.UnlockedText = ui.AddComponent<Text>();
+        gameUI.EnemyText = Child(ui, "Enemies").AddComponent<Text>();
+        gameUI.TimeText = gameUI.ScrollText = gameUI.StarText = gameUI.BestTimeText = gameUI.UnlockedText = ui.AddComponent<Text>();
         gameUI.BtnNext = Child(ui, "Next").AddComponent<Button>();
         gameUI.BtnZoneComplete = Child(ui, "ZoneComplete").AddComponent<Button>();
         gameUI.TutorialButton = Child(ui, "Tutorial");
