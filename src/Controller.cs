@@ -55,7 +55,7 @@ public class Controller : MonoBehaviour
 		{
 			btnStar.GetComponent<Animator>().Play("fadeButton");
 			
-			Transform newProjectile = Instantiate(Projectile, transform.position, Quaternion.identity) as Transform;
+			Transform newProjectile = Instantiate(Projectile, transform.position, Quaternion.identity);
 			Physics.IgnoreCollision(cc.GetComponent<Collider>(), newProjectile.GetComponent<Collider>());
 			Projectile p = newProjectile.GetComponent<Projectile>();
 			p.SetDirection(runDirection);

@@ -146,7 +146,7 @@ public class EnemyController : MonoBehaviour
 			btnStar.GetComponent<Animator>().Play("fadeButton");
 			
 			//instantiate the projectile
-			Transform newProjectile = Instantiate(Projectile, transform.position, Quaternion.identity) as Transform;
+			Transform newProjectile = Instantiate(Projectile, transform.position, Quaternion.identity);
 			// Without this the projectile would collide with its own thrower on spawn.
 			Physics.IgnoreCollision(cc.GetComponent<Collider>(), newProjectile.GetComponent<Collider>());
 			Projectile p = newProjectile.GetComponent<Projectile>();
