@@ -72,7 +72,7 @@ internal static class GameState
         float time = 0;
         // Missing or zero times count as 10000 s, so unfinished levels dominate. For example, two
         // levels at 30 s plus 38 missing give 380060 s, reported as 380060000 ms.
-        for (int i = 0; i < 40; i++)
+        for (int i = 0; i < Zones[CurrentMapZone].Levels.Length; i++)
         {
             float t = EncryptedPlayerPrefs.GetFloat(Zones[CurrentMapZone].Name + i.ToString() + "Time", 10000);
             if (t == 0) t = 10000;
